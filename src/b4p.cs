@@ -84,11 +84,11 @@ public CCompareNumbers numbersCompare;
 		 dateFormat="MM/dd/yyyy";
         timeFormat="HH:mm";
           tdRunning=Thread.CurrentThread;
-        // CodeBase comes as a "file:\" path; the prefix is removed to get the program folder.
+        // CodeBase comes as a "file:\" path, or "file:/" under Mono; the prefix is removed to get the program folder.
         b4pdir=Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 	cPPC="true";
-	if(b4pdir.StartsWith("file:\\")){
-	b4pdir=b4pdir.Remove(0,6);
+	if(b4pdir.StartsWith("file:")){
+	b4pdir=b4pdir.Remove(0,b4pdir.StartsWith("file:\\")?6:5);
 	if(Environment.OSVersion.Platform!=PlatformID.WinCE){
 	cPPC="false";
 	}
@@ -316,7 +316,7 @@ var__main_nameOpen=@"месяц|*.tbl";
 __main_opendialog1.Filter=var__main_nameOpen;
 // A dialog result of 2 is Cancel; any other result opens the file.
 if(((int)(__main_opendialog1.ShowDialog())).ToString(cul)!=@"2"){
-var__main_poffile=__main_opendialog1.FileName.Split("\\".ToCharArray());
+var__main_poffile=__main_opendialog1.FileName.Split("\\/".ToCharArray());
 var__main_os=var__main_poffile[(int)(var__main_poffile.GetLength(0)-1)];
 var__main_name=var__main_os;
 // The table is emptied and its changes accepted before loading, so rows of the previous month do
