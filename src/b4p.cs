@@ -312,7 +312,7 @@ string var__main_nameOpen="";
 string var__main_os="";
 string var__main_name="";
 try{
-var__main_nameOpen=@"месяц|*.tbl";
+var__main_nameOpen=@"месяц|*.xml;*.tbl";
 __main_opendialog1.Filter=var__main_nameOpen;
 // A dialog result of 2 is Cancel; any other result opens the file.
 if(((int)(__main_opendialog1.ShowDialog())).ToString(cul)!=@"2"){
@@ -323,7 +323,7 @@ var__main_name=var__main_os;
 // not remain.
 __main_table1.dataTable.Clear();
 __main_table1.dataTable.AcceptChanges();
-// Drops the last four characters, the ".tbl" extension, so the month name sets the file later
+// Drops the last four characters, the ".xml" or ".tbl" extension, so the month name sets the file later
 // saves go to and the form title.
 var__main_m=var__main_name.Remove((int)(var__main_name.Length-4),4);
 __main_table1.LoadXML(__main_opendialog1.FileName);

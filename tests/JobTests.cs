@@ -27,6 +27,7 @@ public class JobTests : IDisposable
 	DialogResult answer=DialogResult.OK;
 	string fileToOpen;
 	ArrayList boxes=new ArrayList();
+	ArrayList listed=new ArrayList();
 
 	public JobTests()
 	{
@@ -88,6 +89,8 @@ public class JobTests : IDisposable
 		Button open=(Button)Field(dialog,typeof(FileDialog),"openSaveButton");
 		if(open.FindForm()!=null && open.FindForm().Visible)
 		{
+			foreach(ListViewItem item in ((ListView)Field(dialog,typeof(FileDialog),"mwfFileView")).Items)
+				listed.Add(item.Text);
 			if(fileToOpen==null)
 			{
 				((Button)Field(dialog,typeof(FileDialog),"cancelButton")).PerformClick();
@@ -240,7 +243,10 @@ public class JobTests : IDisposable
 		table.dataTable.Columns.Add("extra");
 		table.SetCell("Часы",0,"3");
 		table.SaveXML(tbl);
+		table.SaveXML(Path.Combine(dir,month+".xml"));
+		((FileDialog)program.htControls["__main_opendialog1"]).InitialDirectory=dir;
 		Click("__main_menu4");
+		Assert.Contains(month+".xml",(string[])listed.ToArray(typeof(string)));
 		Assert.Equal("Табель",program.mainForm.Text);
 		Assert.Equal(4,table.TableStyles[0].GridColumnStyles.Count);
 		fileToOpen=tbl;
