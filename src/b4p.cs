@@ -119,7 +119,6 @@ var__main_listm=new string []{" ","Январь","Февраль","Март","А
 }
 string __main_app_start(){
 try{
-string cKolWIN;
 string var__main_name="";
 string var__main_year="";
 string var__main_day="";
@@ -175,10 +174,10 @@ __main_table1.LoadXML(var__main_args[0]??"");
 if(File.Exists(Path.Combine(b4pdir,b4pdir+"\\"+var__main_m+".xml")).ToString(cul).ToLower(cul)=="true"){
 __main_table1.LoadXML(b4pdir+"\\"+var__main_m+".xml");
 }else{
-cKolWIN=DateTime.Now.Year.ToString(cul);
+var__main_year=DateTime.Now.Year.ToString(cul);
 // The first column's header is the month name and the second's the last two digits of the year.
 __main_table1.AddCol(typeof(double),var__main_m,(int)(60*fixX),bool.Parse(@"true".ToLower(cul)));
-__main_table1.AddCol(typeof(string),cKolWIN.Remove(0,2)+@"г",(int)(60*fixX),bool.Parse(@"false".ToLower(cul)));
+__main_table1.AddCol(typeof(string),var__main_year.Remove(0,2)+@"г",(int)(60*fixX),bool.Parse(@"false".ToLower(cul)));
 __main_table1.AddCol(typeof(double),@"Часы",(int)(60*fixX),false);
 // The notes column starts at full screen width; __main_flb_resize later sizes all columns.
 __main_table1.AddCol(typeof(string),@"примечания",(int)((double)(Screen.PrimaryScreen.Bounds.Width/fixX)*fixX),false);
