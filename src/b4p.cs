@@ -313,8 +313,7 @@ string var__main_name="";
 try{
 var__main_nameOpen=@"месяц|*.xml;*.tbl";
 __main_opendialog1.Filter=var__main_nameOpen;
-// A dialog result of 2 is Cancel; any other result opens the file.
-if(((int)(__main_opendialog1.ShowDialog())).ToString(cul)!=@"2"){
+if(__main_opendialog1.ShowDialog()!=DialogResult.Cancel){
 var__main_poffile=__main_opendialog1.FileName.Split("\\/".ToCharArray());
 var__main_os=var__main_poffile[(int)(var__main_poffile.GetLength(0)-1)];
 var__main_name=var__main_os;
