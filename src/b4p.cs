@@ -97,7 +97,7 @@ public CCompareNumbers numbersCompare;
 	Thread.SetData(Thread.GetNamedDataSlot("cPPC"),bool.Parse(cPPC));
 	Thread.SetData(Thread.GetNamedDataSlot("optimized"),true);
 	Thread.SetData(Thread.GetNamedDataSlot("b4p"),this);
-	Thread.SetData(Thread.GetNamedDataSlot("version"),(double)6.9);
+	Thread.SetData(Thread.GetNamedDataSlot("version"),6.9);
 		var__main_args=args;
 	autoScale=true;
 		initialize();
@@ -133,7 +133,7 @@ htControls["__main_flb"]=__main_flb;
 CEnhancedObject.htShemotAzamim[__main_flb]="__main_flb";
 __main_flb.Resize+=new System.EventHandler(CEnhancedObject.MetapelEruim);
 // The month name list has a blank at index 0, so DateTime month numbers 1 to 12 index it directly.
-var__main_m=var__main_listm[(int)((double)DateTime.Now.Month)]??"";
+var__main_m=var__main_listm[DateTime.Now.Month]??"";
 bool daysFound=false;
 string monthText=DateTime.Now.Month.ToString(cul);
 while (true){
@@ -152,7 +152,7 @@ if(monthText==@""){
 monthText=@"0";continue;}
 // Whole when the year divides by 4: 2024/4 = 506 gives difference 0 and 29 days, while 2023/4 =
 // 505.75 gives 28. Only divisibility by 4 is checked.
-if ((Math.Floor((double)(DateTime.Now.Year/4d))-DateTime.Now.Year/4d).ToString(cul)==
+if ((Math.Floor(DateTime.Now.Year/4d)-DateTime.Now.Year/4d).ToString(cul)==
 @"0")
 {
 var__main_d=29;
@@ -180,7 +180,7 @@ __main_table1.AddCol(typeof(double),var__main_m,(int)(60*fixX),bool.Parse(@"true
 __main_table1.AddCol(typeof(string),var__main_year.Remove(0,2)+@"г",(int)(60*fixX),bool.Parse(@"false".ToLower(cul)));
 __main_table1.AddCol(typeof(double),@"Часы",(int)(60*fixX),false);
 // The notes column starts at full screen width; __main_flb_resize later sizes all columns.
-__main_table1.AddCol(typeof(string),@"примечания",(int)((double)(Screen.PrimaryScreen.Bounds.Width/fixX)*fixX),false);
+__main_table1.AddCol(typeof(string),@"примечания",(int)(Screen.PrimaryScreen.Bounds.Width/fixX*fixX),false);
 var__main_day=@"1";
 double lastDay=var__main_d;
 // Adds one row per day from 1 to the month's length inclusive; each pass writes the next day
@@ -194,7 +194,7 @@ var__main_a=@"0"+var__main_day;
 }
 // Builds "MM/dd/yyyy" text such as "03/07/2024" to match dateFormat, so the zero padding on both
 // month and day is needed for the parse to line up with the format.
-var__main_name=new DateTime((long)Other.DateTimeParse(string.Concat(new string[]{((var__main_st = @"d2".ToLower(cul))[0]=='d'?((int)(double)DateTime.Now.Month).ToString(var__main_st,cul):((double)DateTime.Now.Month).ToString(var__main_st,cul)),@"/",var__main_a,@"/",((double)DateTime.Now.Year).ToString(cul)}),dateFormat)).DayOfWeek.ToString(cul);
+var__main_name=new DateTime(Other.DateTimeParse(string.Concat(new string[]{((var__main_st = @"d2".ToLower(cul))[0]=='d'?DateTime.Now.Month.ToString(var__main_st,cul):((double)DateTime.Now.Month).ToString(var__main_st,cul)),@"/",var__main_a,@"/",DateTime.Now.Year.ToString(cul)}),dateFormat)).DayOfWeek.ToString(cul);
 if(LCompareEqual(var__main_name,@"Monday")){
 var__main_s=@"пн";
 }
@@ -234,16 +234,16 @@ try{
 inputPanel.Enabled=bool.Parse(@"false".ToLower(cul));
 // Row index is today's day minus one, which assumes row 0 holds day 1; a loaded month with fewer
 // rows than today's date fails here and goes to ShowError.
-__main_table1.CurrentCell=new System.Windows.Forms.DataGridCell((int)(DateTime.Now.Day-1),__main_table1.dataTable.Columns[__main_table1.TableStyles[0].GridColumnStyles[1].MappingName].Ordinal);
-__main_table1.Width=(int)((double)(Screen.PrimaryScreen.Bounds.Width/fixX)*fixX);
+__main_table1.CurrentCell=new System.Windows.Forms.DataGridCell(DateTime.Now.Day-1,__main_table1.dataTable.Columns[__main_table1.TableStyles[0].GridColumnStyles[1].MappingName].Ordinal);
+__main_table1.Width=(int)(Screen.PrimaryScreen.Bounds.Width/fixX*fixX);
 // Leaves 52 scaled pixels at the bottom of the screen below the table.
-__main_table1.Height=(int)((double)((Screen.PrimaryScreen.Bounds.Height-52*scaleY)/fixY)*fixY);
-__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[0].MappingName].Width=(int)((double)(__main_table1.Width/fixX)/10*fixX);
-__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[1].MappingName].Width=(int)((double)(__main_table1.Width/fixX)/10*fixX);
-__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[2].MappingName].Width=(int)((double)(__main_table1.Width/fixX)/10*fixX);
+__main_table1.Height=(int)((Screen.PrimaryScreen.Bounds.Height-52*scaleY)/fixY*fixY);
+__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[0].MappingName].Width=(int)(__main_table1.Width/fixX/10*fixX);
+__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[1].MappingName].Width=(int)(__main_table1.Width/fixX/10*fixX);
+__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[2].MappingName].Width=(int)(__main_table1.Width/fixX/10*fixX);
 // The last column takes the width the other three leave: on a 240-pixel table each of the first
 // three gets 24 and notes gets 144.
-__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[3].MappingName].Width=(int)(((double)(__main_table1.Width/fixX)-(double)(__main_table1.Width/fixX)*4/10)*fixX);
+__main_table1.TableStyles[0].GridColumnStyles[__main_table1.TableStyles[0].GridColumnStyles[3].MappingName].Width=(int)((__main_table1.Width/fixX-__main_table1.Width/fixX*4/10)*fixX);
 __main_table1.Focus();
 return "";
 }catch(Exception e){
@@ -315,7 +315,7 @@ var__main_nameOpen=@"месяц|*.xml;*.tbl";
 __main_opendialog1.Filter=var__main_nameOpen;
 if(__main_opendialog1.ShowDialog()!=DialogResult.Cancel){
 var__main_poffile=__main_opendialog1.FileName.Split("\\/".ToCharArray());
-var__main_os=var__main_poffile[(int)(var__main_poffile.GetLength(0)-1)];
+var__main_os=var__main_poffile[var__main_poffile.GetLength(0)-1];
 var__main_name=var__main_os;
 // The table is emptied and its changes accepted before loading, so rows of the previous month do
 // not remain.
@@ -323,7 +323,7 @@ __main_table1.dataTable.Clear();
 __main_table1.dataTable.AcceptChanges();
 // Drops the last four characters, the ".xml" or ".tbl" extension, so the month name sets the file later
 // saves go to and the form title.
-var__main_m=var__main_name.Remove((int)(var__main_name.Length-4),4);
+var__main_m=var__main_name.Remove(var__main_name.Length-4,4);
 __main_table1.LoadXML(__main_opendialog1.FileName);
 __main_form1.Text=var__main_m;
 __main_flb_resize();
@@ -336,7 +336,7 @@ return "";
 }
 string __main_menu3_click(){
 try{
-((int)(MessageBox.Show((string)__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[__main_table1.CurrentCell.ColumnNumber].MappingName,(int)__main_table1.CurrentCell.RowNumber,true),((double)(__main_table1.CurrentCell.RowNumber+1)).ToString(cul)+@" "+var__main_m+@" "+(string)__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[1].MappingName,(int)__main_table1.CurrentCell.RowNumber,true),MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1))).ToString(cul);
+((int)(MessageBox.Show(__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[__main_table1.CurrentCell.ColumnNumber].MappingName,__main_table1.CurrentCell.RowNumber,true),(__main_table1.CurrentCell.RowNumber+1).ToString(cul)+@" "+var__main_m+@" "+__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[1].MappingName,__main_table1.CurrentCell.RowNumber,true),MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1))).ToString(cul);
 return "";
 }catch(Exception e){
 ShowError(e,"_main_menu3_click");
@@ -457,7 +457,7 @@ __main_form1 = new CEnhancedForm(this);
 __main_form1.name="__main_form1";
 __main_form1.Text="Табель";
 __main_form1.BackColor=Color.FromArgb(-2894893);
-__main_form1.graphics.FillRectangle(new System.Drawing.SolidBrush(((System.Windows.Forms.Form)__main_form1).BackColor),0,0,((System.Windows.Forms.Form)__main_form1).Width,((System.Windows.Forms.Form)__main_form1).Height);
+__main_form1.graphics.FillRectangle(new System.Drawing.SolidBrush(__main_form1.BackColor),0,0,__main_form1.Width,__main_form1.Height);
 __main_form1.AddEvents();
 htControls.Add("__main_form1",__main_form1);
 __main_opendialog1 = new OpenFileDialog();
@@ -478,7 +478,7 @@ __main_textbox1.Visible=false;
 __main_textbox1.Font=new Font(__main_textbox1.Font.Name,9,__main_textbox1.Font.Style);
 __main_textbox1.multiline=true;
 __main_textbox1.AddEvents();
-((System.Windows.Forms.Control)__main_form1).Controls.Add(__main_textbox1);
+__main_form1.Controls.Add(__main_textbox1);
 htControls.Add("__main_textbox1",__main_textbox1);
 __main_table1 = new CEnhancedTable(this,"__main_table1");
 __main_table1.name="__main_table1";
@@ -493,7 +493,7 @@ __main_table1.Enabled=true;
 __main_table1.Visible=true;
 __main_table1.Font=new Font(__main_table1.Font.Name,9,__main_table1.Font.Style);
 __main_table1.AddEvents();
-((System.Windows.Forms.Control)__main_form1).Controls.Add(__main_table1);
+__main_form1.Controls.Add(__main_table1);
 htControls.Add("__main_table1",__main_table1);
 __main_menu1 = new CEnhancedMenu(this);
 __main_menu1.name="__main_menu1";
