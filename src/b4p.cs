@@ -171,13 +171,13 @@ __main_table1.LoadXML(var__main_args[0]??"");
 }else{
 // Without a command line file, the month's saved file is loaded when it exists; otherwise a new
 // month is built.
-if(File.Exists(Path.Combine(b4pdir,b4pdir+"\\"+var__main_m+".xml")).ToString(cul).ToLower(cul)=="true"){
+if(File.Exists(b4pdir+"\\"+var__main_m+".xml")){
 __main_table1.LoadXML(b4pdir+"\\"+var__main_m+".xml");
 }else{
 var__main_year=DateTime.Now.Year.ToString(cul);
 // The first column's header is the month name and the second's the last two digits of the year.
-__main_table1.AddCol(typeof(double),var__main_m,(int)(60*fixX),bool.Parse(@"true".ToLower(cul)));
-__main_table1.AddCol(typeof(string),var__main_year.Remove(0,2)+@"г",(int)(60*fixX),bool.Parse(@"false".ToLower(cul)));
+__main_table1.AddCol(typeof(double),var__main_m,(int)(60*fixX),true);
+__main_table1.AddCol(typeof(string),var__main_year.Remove(0,2)+@"г",(int)(60*fixX),false);
 __main_table1.AddCol(typeof(double),@"Часы",(int)(60*fixX),false);
 // The notes column starts at full screen width; __main_flb_resize later sizes all columns.
 __main_table1.AddCol(typeof(string),@"примечания",(int)(Screen.PrimaryScreen.Bounds.Width/fixX*fixX),false);
@@ -231,7 +231,7 @@ return "";
 string __main_flb_resize(){
 try{
 // Hides the soft keyboard before the table takes focus.
-inputPanel.Enabled=bool.Parse(@"false".ToLower(cul));
+inputPanel.Enabled=false;
 // Row index is today's day minus one, which assumes row 0 holds day 1; a loaded month with fewer
 // rows than today's date fails here and goes to ShowError.
 __main_table1.CurrentCell=new System.Windows.Forms.DataGridCell(DateTime.Now.Day-1,__main_table1.dataTable.Columns[__main_table1.TableStyles[0].GridColumnStyles[1].MappingName].Ordinal);
@@ -270,7 +270,7 @@ return "";
 }
 string __main_menu1_click(){
 try{
-__main_textbox1.Visible=bool.Parse(@"true".ToLower(cul));
+__main_textbox1.Visible=true;
 __main_textbox1.Focus();
 return "";
 }catch(Exception e){
@@ -282,9 +282,9 @@ string __main_table1_selectionchanged(string var__main_colname, string var__main
 try{
 // Acts only when the edit box was open; it is closed and its text stored before the save, so the
 // file holds the edited value.
-if(__main_textbox1.Visible.ToString(cul).ToLower(cul).ToLower(cul)==@"true" && __main_textbox1.Text!=@"tellemex"){
-__main_textbox1.Visible=bool.Parse(@"false".ToLower(cul));
-inputPanel.Enabled=bool.Parse(@"false".ToLower(cul));
+if(__main_textbox1.Visible && __main_textbox1.Text!=@"tellemex"){
+__main_textbox1.Visible=false;
+inputPanel.Enabled=false;
 // Numeric text goes into the hours column only when that column is selected; any other text, or
 // any text in another column, goes into the notes column of the same row.
 if(Other.IsNumber(__main_textbox1.Text).ToLower(cul)==@"true" && LCompareEqual(var__main_colname,@"Часы")){
@@ -296,8 +296,8 @@ __main_table1.SetCell(@"примечания",(int)(var__main_row==@""?0:double.
 __main_table1.SaveXML(b4pdir+"\\"+var__main_m+".xml");
 // Moves the selection back to the edited cell after the write.
 __main_table1.CurrentCell=new System.Windows.Forms.DataGridCell((int)(var__main_row==@""?0:double.Parse(var__main_row,cul)),__main_table1.dataTable.Columns[var__main_colname].Ordinal);
-}else if(__main_textbox1.Visible.ToString(cul).ToLower(cul).ToLower(cul)==@"true" && __main_textbox1.Text==@"tellemex"){
-inputPanel.Enabled=bool.Parse(@"false".ToLower(cul));
+}else if(__main_textbox1.Visible && __main_textbox1.Text==@"tellemex"){
+inputPanel.Enabled=false;
 ((int)(MessageBox.Show(@"Автор: tellemex"+"\r\n"+@" (Петров Иван)",@"ТАБЕЛЬ V.1",MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1))).ToString(cul);
 }
 return "";
