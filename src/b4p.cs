@@ -122,7 +122,6 @@ try{
 string var__main_name="";
 string var__main_year="";
 string var__main_day="";
-string var__main_st="";
 // Turns the pattern into "MM/dd/yyyy" for day-of-week parsing below.
 dateFormat=@"mm/dd/yyyy".ToLower(cul).Replace("m","M");
 __main_form1.show();
@@ -194,7 +193,7 @@ var__main_a=@"0"+var__main_day;
 }
 // Builds "MM/dd/yyyy" text such as "03/07/2024" to match dateFormat, so the zero padding on both
 // month and day is needed for the parse to line up with the format.
-var__main_name=new DateTime(Other.DateTimeParse(string.Concat(new string[]{((var__main_st = @"d2".ToLower(cul))[0]=='d'?DateTime.Now.Month.ToString(var__main_st,cul):((double)DateTime.Now.Month).ToString(var__main_st,cul)),@"/",var__main_a,@"/",DateTime.Now.Year.ToString(cul)}),dateFormat)).DayOfWeek.ToString(cul);
+var__main_name=new DateTime(Other.DateTimeParse(string.Concat(new string[]{DateTime.Now.Month.ToString("d2",cul),@"/",var__main_a,@"/",DateTime.Now.Year.ToString(cul)}),dateFormat)).DayOfWeek.ToString();
 if(LCompareEqual(var__main_name,@"Monday")){
 var__main_s=@"пн";
 }
@@ -298,7 +297,7 @@ __main_table1.SaveXML(b4pdir+"\\"+var__main_m+".xml");
 __main_table1.CurrentCell=new System.Windows.Forms.DataGridCell((int)(var__main_row==@""?0:double.Parse(var__main_row,cul)),__main_table1.dataTable.Columns[var__main_colname].Ordinal);
 }else if(__main_textbox1.Visible && __main_textbox1.Text==@"tellemex"){
 inputPanel.Enabled=false;
-((int)(MessageBox.Show(@"Автор: tellemex"+"\r\n"+@" (Петров Иван)",@"ТАБЕЛЬ V.1",MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1))).ToString(cul);
+MessageBox.Show(@"Автор: tellemex"+"\r\n"+@" (Петров Иван)",@"ТАБЕЛЬ V.1",MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1);
 }
 return "";
 }catch(Exception e){
@@ -336,7 +335,7 @@ return "";
 }
 string __main_menu3_click(){
 try{
-((int)(MessageBox.Show(__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[__main_table1.CurrentCell.ColumnNumber].MappingName,__main_table1.CurrentCell.RowNumber,true),(__main_table1.CurrentCell.RowNumber+1).ToString(cul)+@" "+var__main_m+@" "+__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[1].MappingName,__main_table1.CurrentCell.RowNumber,true),MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1))).ToString(cul);
+MessageBox.Show(__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[__main_table1.CurrentCell.ColumnNumber].MappingName,__main_table1.CurrentCell.RowNumber,true),(__main_table1.CurrentCell.RowNumber+1).ToString(cul)+@" "+var__main_m+@" "+__main_table1.GetCell(__main_table1.TableStyles[0].GridColumnStyles[1].MappingName,__main_table1.CurrentCell.RowNumber,true),MessageBoxButtons.OK,MessageBoxIcon.None,MessageBoxDefaultButton.Button1);
 return "";
 }catch(Exception e){
 ShowError(e,"_main_menu3_click");
