@@ -11,7 +11,7 @@ using Xunit;
 
 // Each test starts the program, which blocks in its own message loop; the test acts from that loop
 // (Application.Idle), closes the message boxes and file dialog that it reaches, and ends the program.
-public class JobTests : IDisposable
+public class TimesheetTests : IDisposable
 {
 	static string[] months={" ","Январь","Февраль","Март","Апрель","Май","Июнь","Июль","Август","Сентябрь","Октябрь","Ноябрь","Декабрь"};
 	static string[] weekdays={"вс","пн","вт","ср","чт","пт","сб"};
@@ -29,7 +29,7 @@ public class JobTests : IDisposable
 	ArrayList boxes=new ArrayList();
 	ArrayList listed=new ArrayList();
 
-	public JobTests()
+	public TimesheetTests()
 	{
 		Dispose();
 	}
