@@ -60,6 +60,9 @@ public class TimesheetTests : IDisposable
 		program=(b4p)Thread.GetData(Thread.GetNamedDataSlot("b4p"));
 		table=(CEnhancedTable)program.htControls["__main_table1"];
 		box=(CEnhancedTextBox)program.htControls["__main_textbox1"];
+		// Without it the dialog opens in the folder that Mono remembers from an earlier run; when that
+		// folder is gone, the dialog refuses every file from inside the closer and the run hangs.
+		((FileDialog)program.htControls["__main_opendialog1"]).InitialDirectory=dir;
 		try{
 			job(sender,e);
 		}catch(Exception ex){
@@ -244,7 +247,6 @@ public class TimesheetTests : IDisposable
 		table.SetCell("Часы",0,"3");
 		table.SaveXML(tbl);
 		table.SaveXML(Path.Combine(dir,month+".xml"));
-		((FileDialog)program.htControls["__main_opendialog1"]).InitialDirectory=dir;
 		Click("__main_menu4");
 		Assert.Contains(month+".xml",(string[])listed.ToArray(typeof(string)));
 		Assert.Equal("Табель",program.mainForm.Text);
